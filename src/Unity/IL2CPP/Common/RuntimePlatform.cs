@@ -6,6 +6,35 @@
 namespace Unity.IL2CPP.Common
 {
 	/// <summary>
+	/// By default a platform has no COM, is not Windows, is not a desktop platform and runs its
+	/// output on the building machine.
+	/// </summary>
+	public abstract class RuntimePlatform
+	{
+		public abstract string Name { get; }
+
+		public virtual bool SupportsCom
+		{
+			get { return false; }
+		}
+
+		public virtual bool IsWindows
+		{
+			get { return false; }
+		}
+
+		public virtual bool IsDesktopPlatform
+		{
+			get { return false; }
+		}
+
+		public virtual bool ExecutesOnHostMachine
+		{
+			get { return true; }
+		}
+	}
+
+	/// <summary>
 	/// Only WinRT and Xbox One override both SupportsCom and IsWindows to true.
 	/// </summary>
 	public class WinRTRuntimePlatform : RuntimePlatform
