@@ -22,7 +22,7 @@ namespace Unity.IL2CPP.Common.Tests
 			Assert.Equal(Path.Combine(Temp.ToString(), "a", "b", "c.dll"), file.ToString());
 			Assert.Equal(new[] { "c" }, Names(Temp.Combine("a", "b").Files("*.dll")));
 			Assert.Equal("c", file.FileNameWithoutExtension);
-			Assert.Equal(Temp.Combine("a").ToString(), file.Parent.Parent.ToString());
+			Assert.Equal(At("a"), file.Parent.Parent.ToString());
 			Assert.True(file.Exists() && !file.DirectoryExists() && file.Parent.DirectoryExists());
 
 			Temp.Combine("a").Delete();
@@ -44,8 +44,8 @@ namespace Unity.IL2CPP.Common.Tests
 			var low = Temp.Combine("top/mid/low");
 			Directory.CreateDirectory(low.ToString());
 
-			Assert.Equal(Temp.Combine("top/mid").ToString(), low.ParentContaining("build.pl").ToString());
-			Assert.Equal(Temp.Combine("top").ToString(), Temp.Combine("top").ParentContaining("build.pl").ToString());
+			Assert.Equal(At("top/mid"), low.ParentContaining("build.pl").ToString());
+			Assert.Equal(At("top"), Temp.Combine("top").ParentContaining("build.pl").ToString());
 			Assert.Null(low.ParentContaining(Path.GetRandomFileName()));
 		}
 
