@@ -98,7 +98,7 @@ namespace Unity.IL2CPP.Common.Tests
 
 			var empty = new EmptyApiProfile();
 			Assert.Null(empty.ProfilePath);
-			Assert.Empty(empty.AllReferences.Concat(empty.SearchDirectories));
+			Assert.Empty(empty.AllReferences.Concat(empty.SearchDirectories).Concat(empty.MinimumReferences));
 			Assert.Empty(empty.AdditionalMonoCSharpCompilerArguments);
 
 			Assert.Equal(new[] { "-sdk:2", "-langversion:4" }, new Net20Profile().AdditionalMonoCSharpCompilerArguments);

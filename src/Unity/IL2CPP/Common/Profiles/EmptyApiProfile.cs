@@ -44,6 +44,11 @@ namespace Unity.IL2CPP.Common.Profiles
 			get { return Enumerable.Empty<NPath>(); }
 		}
 
+		public override IEnumerable<NPath> MinimumReferences
+		{
+			get { return Enumerable.Empty<NPath>(); }
+		}
+
 		/// <summary>
 		/// Empty, so no -sdk or -langversion flags are passed.
 		/// </summary>
