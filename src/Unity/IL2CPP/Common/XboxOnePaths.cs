@@ -11,9 +11,9 @@ namespace Unity.IL2CPP.Common
 			get
 			{
 				if (!UnitySourceCode.Available)
-					return CommonPaths.Il2CppRoot.Parent.Combine($"{"il2cpp-xboxone/plugin/il2cpp-xboxone.csproj"}");
+					return CommonPaths.Il2CppRoot.Parent.Combine("il2cpp-xboxone/plugin/il2cpp-xboxone.csproj");
 				else
-					return UnitySourceCode.Paths.UnityRoot.Combine($"{"PlatformDependent/XboxOne/Tools/il2cpp/plugin/il2cpp-xboxone.csproj"}");
+					return UnitySourceCode.Paths.UnityRoot.Combine("PlatformDependent/XboxOne/Tools/il2cpp/plugin/il2cpp-xboxone.csproj");
 			}
 		}
 	}
