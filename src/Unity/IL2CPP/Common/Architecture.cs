@@ -19,7 +19,7 @@ namespace Unity.IL2CPP.Common
         /// A 4-byte pointer means a 32-bit process and yields x86; any other size, such as 8,
         /// yields x64.
         /// </summary>
-        public static Architecture OfCurrentProcess { get { return IntPtr.Size == 4 ? (Architecture)new x86Architecture() : new x64Architecture(); } }
+        public static Architecture OfCurrentProcess { get { return IntPtr.Size == 4 ? new x86Architecture() : new x64Architecture(); } }
 
         public static Architecture BestThisMachineCanRun { get { return new x64Architecture();} }
 
